@@ -26,6 +26,12 @@ public class JobTests {
 		return GameObject.Find("EjectZone").GetComponent<GameController>();
 	}
 
+	static (GameController game, Food food) FoodInTheEjectZone () {
+		var game = Play();
+		Engine.Run(5f);
+		return (game, Foods(game)[0]);
+	}
+
 	static Food[] Foods (GameController game) => game.canvas.transform.FindChild("FoodContainer").Cast<Transform>().Select(f => f.GetComponent<Food>()).ToArray();
 
 	static string Art (GameObject shown) => shown.GetComponent<Image>().sprite.name;
@@ -84,16 +90,13 @@ public class JobTests {
 
 	[Fact]
 	public void FoodEntersTheEjectZone () {
-		var game = Play();
-		Engine.Run(5f);
-		Assert.Equal(Foods(game)[0].gameObject, game.ejectorZoneFood);
+		var (game, food) = FoodInTheEjectZone();
+		Assert.Equal(food.gameObject, game.ejectorZoneFood);
 	}
 
 	[Fact]
 	public void FeedSendsTheFoodToTheCatWhoseWeightChangesByItsValue () {
-		var game = Play();
-		Engine.Run(5f);
-		var food = Foods(game)[0];
+		var (game, food) = FoodInTheEjectZone();
 		Levels.Click("feedFood", new string[0]);
 		Assert.Equal((3f, game.catObject), (food.foodSpeed, food.moveTarget));
 		Engine.Run(3f);
@@ -119,9 +122,7 @@ public class JobTests {
 
 	[Fact]
 	public void EjectSendsTheFoodToTheVacuum () {
-		var game = Play();
-		Engine.Run(5f);
-		var food = Foods(game)[0];
+		var (game, food) = FoodInTheEjectZone();
 		Levels.Click("ejectFood", new string[0]);
 		Assert.Equal(game.vacuumObject, food.moveTarget);
 		Engine.Run(5f);
