@@ -47,7 +47,7 @@ public static class Levels {
 		game.catObject = cat;
 		game.conveyorBelt = belt;
 		game.garbageZone = garbageZone;
-		game.gameOverScreens = new[] { Named<Sprite>("gameOverGarbage"), Named<Sprite>("gameOverStarved") };
+		game.gameOverScreens = new[] { Named<Sprite>("gameOver"), Named<Sprite>("gameOverStarved") };
 		game.gameoverPanel = Make("GameOverPanel", canvas);
 		game.gameOverImage = Picture("GameOverImage", game.gameoverPanel, null);
 		game.gameOverWeight = Make("GameOverWeight", game.gameoverPanel);

@@ -140,7 +140,7 @@ public class JobTests {
 		Engine.Run(14f);
 		Assert.Equal((6, "garbage6", 0f), (game.garbageCounter, Art(game.garbageSprite), Time.timeScale));
 		Assert.True(game.gameoverPanel.activeSelf);
-		Assert.Equal("gameOverGarbage", Art(game.gameOverImage));
+		Assert.Equal("gameOver", Art(game.gameOverImage));
 		Assert.Equal("You weighed\r\n 8 lbs!", game.gameOverWeight.GetComponent<Text>().text);
 	}
 
@@ -155,13 +155,19 @@ public class JobTests {
 	}
 
 	[Fact]
-	public void ClockCountsDownAndStandsWhilePaused () {
+	public void ClockCountsDownStandsWhilePausedAndEndsTheGameAtZero () {
 		var game = Play();
 		Engine.Run(10f);
 		Assert.Equal("149 secs", game.clockText.text);
 		Engine.Frame("escape");
 		Engine.Run(5f);
 		Assert.Equal("149 secs", game.clockText.text);
+		Engine.Frame("escape");
+		typeof(GameController).GetField("clockTimer", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(game, 1f);
+		Engine.Run(2f);
+		Assert.Equal(("0 secs", 0f), (game.clockText.text, Time.timeScale));
+		Assert.True(game.gameoverPanel.activeSelf);
+		Assert.Equal("You weighed\r\n 8 lbs!", game.gameOverWeight.GetComponent<Text>().text);
 	}
 
 	[Fact]

@@ -74,7 +74,7 @@ public class GameController : MonoBehaviour {
 			garbageSprite.GetComponent<UnityEngine.UI.Image>().sprite = garbageSprites[garbageCounter - 1];
 		}
 
-		if(garbageCounter >= 6)
+		if(garbageCounter >= 6 || clockTimer <= 0f)
 		{
 			paused = true;
 			Time.timeScale = 0f;
