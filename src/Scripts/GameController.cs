@@ -98,10 +98,10 @@ public class GameController : MonoBehaviour {
         if (!(gameOver))
         {
             Vector3 rightEdgeScreen = Camera.main.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
-            GameObject flood = Instantiate(foodItems[Random.Range(0, foodItems.Length)],
+            GameObject food = Instantiate(foodItems[Random.Range(0, foodItems.Length)],
                 new Vector3(rightEdgeScreen.x, conveyorBelt.transform.position.y, -1), Quaternion.identity) as GameObject;
 
-            flood.transform.SetParent(canvas.transform.FindChild("FoodContainer"));
+            food.transform.SetParent(canvas.transform.FindChild("FoodContainer"));
 
             foodSpeedIncrease += 0.03f;
 
@@ -111,9 +111,9 @@ public class GameController : MonoBehaviour {
                 foodSpawnTimerValue = .75f;
             }
 
-            flood.GetComponent<Food>().foodSpeed += foodSpeedIncrease;
+            food.GetComponent<Food>().foodSpeed += foodSpeedIncrease;
 
-            flood.name += Random.Range(0, 50);
+            food.name += Random.Range(0, 50);
         }
     }
 
