@@ -97,7 +97,7 @@ public class GameController : MonoBehaviour {
     {
         if (!(gameOver))
         {
-            Vector3 rightEdgeScreen = Camera.main.GetComponent<Camera>().ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
+            Vector3 rightEdgeScreen = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width, 0, 0));
             GameObject food = Instantiate(foodItems[Random.Range(0, foodItems.Length)],
                 new Vector3(rightEdgeScreen.x, conveyorBelt.transform.position.y, -1), Quaternion.identity) as GameObject;
 
