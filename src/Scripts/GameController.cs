@@ -120,7 +120,7 @@ public class GameController : MonoBehaviour {
     public void ejectFood()
     {
         GetComponent<AudioSource>().PlayOneShot(buttonClick[Random.Range(0, buttonClick.Length)]);
-        GetComponent<GameController>().playVacuumSnd();
+        playVacuumSnd();
 
         if (paused == true)
         {
